@@ -23,7 +23,7 @@ public class Android{
 	}
 
 	public static void ResizeGUIText(GUIText guiText){
-		// Scales the font by the screen height against 1136.
-		guiText.fontSize = (guiText.fontSize * Screen.height)/1136;
+		// Scales the font by the screen height against 640, the layout's height.
+		guiText.fontSize = (guiText.fontSize * Screen.height)/640;
 	}
 }
