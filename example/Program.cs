@@ -2,7 +2,8 @@ using System;
 using System.Linq;
 using UnityEngine;
 
-// The start: the game on the stand-in engine. At each step it prints what the screen would show.
+// The start: the game on the stand-in engine, from the splash screen to the game over and back into
+// the level, played by touches alone. At each step it prints what the screen would show.
 public static class Program {
 
 	public static void Main () {
@@ -12,6 +13,33 @@ public static class Program {
 		Show("the game starts");
 		Engine.Run(2.1f);
 		Show("two seconds later");
+		Finger.Tap("Ranking");
+		Show("a tap on Ranking showed the leaderboard");
+		Finger.Tap("Play");
+		Engine.Frame();
+		Show("a tap on Play");
+		Finger.Hold("Right", 1);
+		Show("Right held for 1 s");
+		Finger.Hold("Left", 1);
+		Show("Left held for 1 s");
+		Finger.Tap("Attack");
+		Show("a tap on Attack");
+		// The knight stands while the spawner's patterns scroll in, until they wear it down.
+		string Hearts = HeartsShown();
+		for (int Second = 0; Second < 600 && Application.loadedLevelName == "Level"; Second++) {
+			Engine.Run(1);
+			if (HeartsShown() != Hearts && Application.loadedLevelName == "Level")
+				Show("the hearts changed");
+			Hearts = HeartsShown();
+		}
+		Show("the knight's energy ran out");
+		Finger.Tap("Ranking");
+		Show("a tap on Ranking showed the leaderboard");
+		Finger.Tap("Retry");
+		Engine.Frame();
+		Show("a tap on Retry");
+		Finger.Tap("Jump");
+		Show("a tap on Jump");
 	}
 
 	// Prints the scene, the score text, the hearts and the knight.

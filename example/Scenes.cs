@@ -114,6 +114,7 @@ public static class Scenes {
 	static GameObject MainCamera () {
 		GameObject Made = Make("Camera", "MainCamera", 0, 0);
 		Made.AddComponent<Camera>().orthographicSize = 1;
+		Made.AddComponent<TouchController>();
 		return Made;
 	}
 
