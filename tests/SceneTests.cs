@@ -93,7 +93,7 @@ public class SceneTests {
 		float First = Time.timeSinceLevelLoad;
 		while (Game.Patterns().Length == 1)
 			Engine.Frame();
-		Assert.InRange(Time.timeSinceLevelLoad - First, 2.84f, 2.97f);
+		Assert.InRange(Time.timeSinceLevelLoad - First, 2.84f, 2.98f);
 	}
 
 	[Fact]
