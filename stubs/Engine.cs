@@ -95,12 +95,11 @@ namespace UnityEngine {
 			}
 		}
 
-		// The behaviours of live objects that have, or have not yet, started.
-		static MonoBehaviour[] Behaviours (bool started) =>
-			Objects.Where(o => o.Live).SelectMany(o => o.Components.OfType<MonoBehaviour>()).Where(b => b.Started == started).ToArray();
+		// The components of that type on live objects.
+		internal static T[] Live<T> () => Objects.Where(o => o.Live).SelectMany(o => o.Components.OfType<T>()).ToArray();
 
-		internal static IEnumerable<BoxCollider2D> Colliders () =>
-			Objects.Where(o => o.Live).SelectMany(o => o.Components.OfType<BoxCollider2D>()).ToArray();
+		// The behaviours of live objects that have, or have not yet, started.
+		static MonoBehaviour[] Behaviours (bool started) => Live<MonoBehaviour>().Where(b => b.Started == started).ToArray();
 
 		// How far a point lies outside a collider's box; 0 inside it.
 		internal static float Distance (BoxCollider2D box, Vector2 point) {
@@ -113,9 +112,9 @@ namespace UnityEngine {
 		// overlapping boxes, at least one a trigger, in the first step of the overlap, and
 		// OnTriggerStay2D in each later one.
 		static void PhysicsStep () {
-			foreach (Rigidbody2D Body in Objects.Where(o => o.Live).SelectMany(o => o.Components.OfType<Rigidbody2D>()).ToArray())
+			foreach (Rigidbody2D Body in Live<Rigidbody2D>())
 				Body.transform.position += (Vector3)(Body.velocity * Time.fixedDeltaTime);
-			BoxCollider2D[] Boxes = Colliders().ToArray();
+			BoxCollider2D[] Boxes = Live<BoxCollider2D>();
 			var Overlaps = new HashSet<(Collider2D, Collider2D)>();
 			for (int i = 0; i < Boxes.Length; i++)
 				for (int j = i + 1; j < Boxes.Length; j++) {

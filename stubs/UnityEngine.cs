@@ -236,7 +236,7 @@ namespace UnityEngine {
 	public static class Physics2D {
 		// The first live collider within radius of the point whose object's layer is in the mask.
 		public static Collider2D OverlapCircle (Vector2 point, float radius, int layerMask) =>
-			Engine.Colliders().FirstOrDefault(c => (layerMask & 1 << c.gameObject.layer) != 0 && Engine.Distance(c, point) <= radius);
+			Engine.Live<BoxCollider2D>().FirstOrDefault(c => (layerMask & 1 << c.gameObject.layer) != 0 && Engine.Distance(c, point) <= radius);
 		public static Collider2D OverlapPoint (Vector2 point) => OverlapCircle(point, 0, ~0);
 	}
 
