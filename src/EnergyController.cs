@@ -90,12 +90,11 @@ public class EnergyController : MonoBehaviour{
 					heart.guiTexture.texture = Images[Images.Length - 1];
 				} else {
 					// With EnergyPerHeart 8, 4 images and 11 energy, the second heart holds 3, so
-					// it gets index 3/2 = 1.
+					// it gets index 3*4/8 = 1.
 					int EnergyOnThisHeart = EnergyPerHeart - ((EnergyPerHeart * HeartFulls) - CurrentEnergy);
-					// EnergyPerHeart must be at least Images.Length, or this is zero and the next
-					// division fails.
-					int EnergyPerImage = EnergyPerHeart / Images.Length;
-					int ImageIndex = EnergyOnThisHeart/EnergyPerImage;
+					// The heart's share of its energy picks the image, so the index stays below
+					// Images.Length whatever EnergyPerHeart is.
+					int ImageIndex = EnergyOnThisHeart*Images.Length/EnergyPerHeart;
 					// Any energy left on a heart shows at least image 1, never the empty image.
 					if(ImageIndex == 0 && EnergyOnThisHeart > 0){
 						ImageIndex = 1;

@@ -202,6 +202,19 @@ public class SceneTests {
 	}
 
 	[Fact]
+	public void APartHeartShowsItsShareWhenTheImagesDoNotDivideTheHeart () {
+		Game.Open("Level");
+		EnergyController Controller = Game.Get<EnergyController>("Energy");
+		Controller.StartingEnergy = 20;
+		Controller.EnergyPerHeart = 10;
+		Engine.Frame();
+		Controller.ModifyEnergy(-1);
+		Assert.Equal("full full", Program.HeartsShown());
+		Controller.ModifyEnergy(-3);
+		Assert.Equal("full half", Program.HeartsShown());
+	}
+
+	[Fact]
 	public void OnlyTheKnightEnteringTheKillZoneEndsTheRun () {
 		Game.Open("Level");
 		Game.Place("Potion", 0, -1.5f);
