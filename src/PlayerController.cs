@@ -61,7 +61,7 @@ public class PlayerController : MonoBehaviour {
     // A swing sets MaxSpeed to 0, which halts horizontal motion only.
     rigidbody2D.velocity = new Vector2(AccelerationRate * MaxSpeed, rigidbody2D.velocity.y);
 
-    if (ButtonRightController.ButtonRightPressed && !FacingRight || ButtonLeftController.ButtonLeftPressed && FacingRight)
+    if (ButtonRightController.ButtonRightPressed && !FacingRight || !ButtonRightController.ButtonRightPressed && ButtonLeftController.ButtonLeftPressed && FacingRight)
       Flip();
 
     if (Grounded && ButtonJumpController.ButtonJumpPressed) {
