@@ -16,14 +16,9 @@ public class GameOverController : MonoBehaviour {
 		ScoreText.text = FinalScore + "m";
 		// Resets the static scroll speed for the next run.
 		MovingLevelPattern.MoveSpeed = 0.5f;
-		// authenticate user:
+		// authenticate user; the score is reported once that is done:
 		Social.localUser.Authenticate((bool success) => {
 			ProcessAuthentication (success);
-		});
-		// leaderboards:
-		long Score = FinalScore;
-		Social.ReportScore(Score, LEADERBOARD_ID, (bool result) => {
-			HighScoreCheck(result);
 		});
 	}
 
@@ -46,6 +41,13 @@ public class GameOverController : MonoBehaviour {
 	}
 
 	void ProcessAuthentication (bool success) {
+		// leaderboards:
+		if (success) {
+			long Score = FinalScore;
+			Social.ReportScore(Score, LEADERBOARD_ID, (bool result) => {
+				HighScoreCheck(result);
+			});
+		}
 	}
 
 	void HighScoreCheck(bool result){
