@@ -7,7 +7,7 @@ public class PlayerController : MonoBehaviour {
   public Transform GroundCheck;
   public GameObject Weapon;
   public AudioSource[] Sounds;
-  public AudioSource Sound1, Sound2, Sound3, Sound4;
+  public AudioSource JumpSound, SwingSound, HitSound, PotionSound;
 
   public float JumpForce = 150f, WeaponTiming = 0.25f;
   private float MaxSpeed = 1f, TimeToFullSpeed = 0.5f, AccelerationRate;
@@ -22,10 +22,10 @@ public class PlayerController : MonoBehaviour {
     // Needs four AudioSources on this object; their order sets the jump, swing, hit and potion
     // sounds.
     Sounds = GetComponents<AudioSource>();
-    Sound1 = Sounds[0];
-    Sound2 = Sounds[1];
-    Sound3 = Sounds[2];
-    Sound4 = Sounds[3];
+    JumpSound = Sounds[0];
+    SwingSound = Sounds[1];
+    HitSound = Sounds[2];
+    PotionSound = Sounds[3];
   }
 
 
@@ -70,7 +70,7 @@ public class PlayerController : MonoBehaviour {
       Grounded = false;
       MyAnimation.SetBool("PlayerIsGrounded", false);
       rigidbody2D.AddForce(new Vector2(0f, JumpForce));
-      Sound1.Play();
+      JumpSound.Play();
     }
 
     if (!Grounded) {
@@ -85,7 +85,7 @@ public class PlayerController : MonoBehaviour {
       WeaponIsDestroyed = false;
       MyAnimation.SetBool("WeaponAnimationIs", true);
       MaxSpeed = 0f;
-      Sound2.Play();
+      SwingSound.Play();
 
       GameObject MyWeapon = Instantiate(Weapon) as GameObject;
       MyWeapon.transform.position = new Vector2(transform.position.x + 0.2f, transform.position.y - 0.15f);
@@ -101,7 +101,7 @@ public class PlayerController : MonoBehaviour {
       WeaponIsDestroyed = false;
       MyAnimation.SetBool("WeaponAnimationIs", true);
       MaxSpeed = 0f;
-      Sound2.Play();
+      SwingSound.Play();
       
       GameObject MyWeapon = Instantiate(Weapon) as GameObject;
       MyWeapon.transform.position = new Vector2(transform.position.x - 0.2f, transform.position.y - 0.15f);
@@ -135,13 +135,13 @@ public class PlayerController : MonoBehaviour {
       else {
         StartCoroutine(ResetPlayerOriginalState());
         MyAnimation.SetBool("PlayerGotHit", true);
-        Sound3.Play();
+        HitSound.Play();
       }
     } else if (!CollisionObject.CompareTag("Poison"))
       MyAnimation.SetBool("PlayerGotHit", false);
 
     if (CollisionObject.CompareTag("Potion"))
-      Sound4.Play();
+      PotionSound.Play();
   }
 
   /// <summary>
@@ -155,7 +155,7 @@ public class PlayerController : MonoBehaviour {
       else {
         StartCoroutine(ResetPlayerOriginalState());
         MyAnimation.SetBool("PlayerGotHit", true);
-        Sound3.Play();
+        HitSound.Play();
       }
     } else if (!CollisionObject.CompareTag("Poison"))
       MyAnimation.SetBool("PlayerGotHit", false);
@@ -164,7 +164,7 @@ public class PlayerController : MonoBehaviour {
   public void PoisonHit() {
     StartCoroutine(ResetPlayerOriginalState());
     MyAnimation.SetBool("PlayerGotHit", true);
-    Sound3.Play();
+    HitSound.Play();
   }
 
   /// <summary>

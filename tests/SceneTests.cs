@@ -122,7 +122,7 @@ public class SceneTests {
 		Engine.Frame();
 		Assert.Equal(-10, Game.Velocity().x, 3);
 		Assert.True(Game.Get<Animator>("Player").GetBool("PlayerGotHit"));
-		Assert.True(Game.Get<PlayerController>("Player").Sound3.isPlaying);
+		Assert.True(Game.Get<PlayerController>("Player").HitSound.isPlaying);
 		Assert.Equal("full full low", Program.HeartsShown());
 		Engine.Run(0.26f);
 		Assert.Equal("full full low", Program.HeartsShown());
@@ -155,7 +155,7 @@ public class SceneTests {
 		GameObject Potion = Game.Place("Potion", -1, 0.05f);
 		Engine.Frame();
 		Assert.Equal("full full low", Program.HeartsShown());
-		Assert.True(Game.Get<PlayerController>("Player").Sound4.isPlaying);
+		Assert.True(Game.Get<PlayerController>("Player").PotionSound.isPlaying);
 		Assert.False(Potion);
 		Game.Place("Potion", -1, 0.05f);
 		Game.Place("Potion", -1, 0.05f);
@@ -172,7 +172,7 @@ public class SceneTests {
 		Engine.Frame();
 		Assert.Equal("full full low", Program.HeartsShown());
 		Assert.True(Game.Get<Animator>("Player").GetBool("PlayerGotHit"));
-		Assert.True(Game.Get<PlayerController>("Player").Sound3.isPlaying);
+		Assert.True(Game.Get<PlayerController>("Player").HitSound.isPlaying);
 		Assert.False(Poison);
 	}
 

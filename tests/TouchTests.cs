@@ -74,7 +74,7 @@ public class TouchTests {
 		Game.Open("Level");
 		Finger.Tap("Jump");
 		Assert.Equal(150 * 0.02f, Game.Velocity().y, 3);
-		Assert.True(Game.Get<PlayerController>("Player").Sound1.isPlaying);
+		Assert.True(Game.Get<PlayerController>("Player").JumpSound.isPlaying);
 		Finger.Tap("Jump");
 		Assert.Equal(150 * 0.02f, Game.Velocity().y, 3);
 	}
@@ -88,7 +88,7 @@ public class TouchTests {
 		Assert.Same(Knight, Weapon.parent);
 		Assert.Equal(Knight.position.x + 0.2f, Weapon.position.x, 3);
 		Assert.Equal(0, Game.Velocity().x);
-		Assert.True(Game.Get<PlayerController>("Player").Sound2.isPlaying);
+		Assert.True(Game.Get<PlayerController>("Player").SwingSound.isPlaying);
 		Finger.Tap("Attack");
 		Assert.Single(GameObject.FindGameObjectsWithTag("Weapon"));
 		Engine.Run(0.2f);
