@@ -22,8 +22,7 @@ public class EnemyController : MonoBehaviour {
 	void Start () {
 
 		// The player must be a root object named Player, or Start fails.
-		GameObject TargetGameObject = GameObject.Find("/Player");
-		Target = TargetGameObject.transform;
+		Target = GameObject.Find("/Player").transform;
 		MyAnimation = GetComponent<Animator>();
 		// With FacingRight false, Flip negates the x scale, so the enemy starts mirrored.
 		FacingRight = false;
@@ -94,16 +93,16 @@ public class EnemyController : MonoBehaviour {
 				Target.rigidbody2D.AddForce(new Vector2(500.0f, 0.0f));
 				StartCoroutine(ResetPlayerOriginalState());
 				// Needs an object named Energy that has an EnergyController.
-				GameObject Script = GameObject.Find("Energy");
-				EnergyController Class = (EnergyController)Script.GetComponent(typeof(EnergyController));
-				Class.ModifyEnergy(-3);
+				GameObject Energy = GameObject.Find("Energy");
+				EnergyController Ec = (EnergyController)Energy.GetComponent(typeof(EnergyController));
+				Ec.ModifyEnergy(-3);
 			} else if (!FacingRight && PlayerCanTakeDamage){
 				PlayerCanTakeDamage = false;
 				Target.rigidbody2D.AddForce(new Vector2(-500.0f, 0.0f));
 				StartCoroutine(ResetPlayerOriginalState());
-				GameObject Script = GameObject.Find("Energy");
-				EnergyController Class = (EnergyController)Script.GetComponent(typeof(EnergyController));
-				Class.ModifyEnergy(-3);
+				GameObject Energy = GameObject.Find("Energy");
+				EnergyController Ec = (EnergyController)Energy.GetComponent(typeof(EnergyController));
+				Ec.ModifyEnergy(-3);
 			}
 		}
 	}
@@ -118,16 +117,16 @@ public class EnemyController : MonoBehaviour {
 				PlayerCanTakeDamage = false;
 				Target.rigidbody2D.AddForce(new Vector2(500.0f, 0.0f));
 				StartCoroutine(ResetPlayerOriginalState());
-				GameObject Script = GameObject.Find("Energy");
-				EnergyController Class = (EnergyController)Script.GetComponent(typeof(EnergyController));
-				Class.ModifyEnergy(-3);
+				GameObject Energy = GameObject.Find("Energy");
+				EnergyController Ec = (EnergyController)Energy.GetComponent(typeof(EnergyController));
+				Ec.ModifyEnergy(-3);
 			} else if (!FacingRight && PlayerCanTakeDamage){
 				PlayerCanTakeDamage = false;
 				Target.rigidbody2D.AddForce(new Vector2(-500.0f, 0.0f));
 				StartCoroutine(ResetPlayerOriginalState());
-				GameObject Script = GameObject.Find("Energy");
-				EnergyController Class = (EnergyController)Script.GetComponent(typeof(EnergyController));
-				Class.ModifyEnergy(-3);
+				GameObject Energy = GameObject.Find("Energy");
+				EnergyController Ec = (EnergyController)Energy.GetComponent(typeof(EnergyController));
+				Ec.ModifyEnergy(-3);
 			}
 		}
 	}
