@@ -43,8 +43,7 @@ public class GameOverController : MonoBehaviour {
 	void ProcessAuthentication (bool success) {
 		// leaderboards:
 		if (success) {
-			long Score = FinalScore;
-			Social.ReportScore(Score, LEADERBOARD_ID, (bool result) => {
+			Social.ReportScore(FinalScore, LEADERBOARD_ID, (bool result) => {
 				HighScoreCheck(result);
 			});
 		}
