@@ -78,11 +78,11 @@ public class EnergyController : MonoBehaviour{
 
 	private void UpdateHeart () {
 		
-		bool HearsIsDone = false;
+		bool PartHeartIsDone = false;
 		int HeartFulls = 0;
 		// Hearts before the partial one show full and hearts after it show Images[0].
 		foreach (Transform heart in Hearts) {
-			if(HearsIsDone){
+			if(PartHeartIsDone){
 				heart.guiTexture.texture = Images[0];
 			} else {
 				HeartFulls ++;
@@ -101,7 +101,7 @@ public class EnergyController : MonoBehaviour{
 					}
 					heart.guiTexture.texture = Images[ImageIndex];
 					
-					HearsIsDone = true;
+					PartHeartIsDone = true;
 				}
 			}
   		}
